@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CPurchaser : MonoBehaviour{
+
+    void Start() {
+	
+    }
+	
+    public void InitializePurchasing() {
+    }
+}

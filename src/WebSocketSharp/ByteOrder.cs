@@ -1,0 +1,11 @@
+namespace WebSocketSharp
+{
+	/// <summary>
+	/// Byte order selector.
+	/// </summary>
+	public enum ByteOrder : byte
+	{
+		Little,
+		Big
+	}
+}
