@@ -33,19 +33,19 @@ public class CAchievementsManager : MonoBehaviour {
 	/// </summary>
 	public void checkAchievements(string szID, params object[] aParam){
 		switch(szID){
-			case "<WELCOME_ACHIEVEMENT_ID>":
+			case settings.ACHIEVEMENTS_ID_WELCOME:
 				_checkWelcomeAchievement();
 				break;
-			case "<ONE_CARD_ACHIEVEMENT_ID>":
+			case settings.ACHIEVEMENTS_ID_ONE_CARD:
 				_checkOneCardAchievement();
 				break;
-			case "<THREE_CARDS_ACHIEVEMENT_ID>":
+			case settings.ACHIEVEMENTS_ID_THREECARDS:
 				_checkThreeCardsAchievement();
 				break;
-			case "<MASTER_ACHIEVEMENT_ID>":
+			case settings.ACHIEVEMENTS_ID_MASTER:
 				_checkMasterAchievement();
 				break;
-			case "<FAST_ACHIEVEMENT_ID>":
+			case settings.ACHIEVEMENTS_ID_FAST:
 				_checkFastAchievement(aParam);
 				break;
 		}
@@ -56,7 +56,7 @@ public class CAchievementsManager : MonoBehaviour {
 	}
 	
 	private void _checkWelcomeAchievement(){
-		Social.ReportProgress("<WELCOME_ACHIEVEMENT_ID>", 100.0, (bool success) => {
+		Social.ReportProgress(settings.ACHIEVEMENTS_ID_WELCOME, 100.0, (bool success) => {
 		});
 	}
 	
@@ -65,12 +65,12 @@ public class CAchievementsManager : MonoBehaviour {
 	/// fires, even if the report failed.
 	/// </summary>
 	private void _checkOneCardAchievement(){
-		Social.ReportProgress("<ONE_CARD_ACHIEVEMENT_ID>", 100.0, (bool success) => {
+		Social.ReportProgress(settings.ACHIEVEMENTS_ID_ONE_CARD, 100.0, (bool success) => {
 			_checkMasterAchievement();
 		});
 	}
 	private void _checkThreeCardsAchievement(){
-		Social.ReportProgress("<THREE_CARDS_ACHIEVEMENT_ID>", 100.0, (bool success) => {
+		Social.ReportProgress(settings.ACHIEVEMENTS_ID_THREECARDS, 100.0, (bool success) => {
 			_checkMasterAchievement();
 		});
 	}
@@ -86,11 +86,11 @@ public class CAchievementsManager : MonoBehaviour {
 			if (achievements.Length > 0) {
 				foreach (IAchievement achievement in achievements){
 					switch (achievement.id){
-						case "<ONE_CARD_ACHIEVEMENT_ID>":
+						case settings.ACHIEVEMENTS_ID_ONE_CARD:
 							bOneCard = achievement.completed;
 						break;
 						
-						case "<THREE_CARDS_ACHIEVEMENT_ID>":
+						case settings.ACHIEVEMENTS_ID_THREECARDS:
 							bThreeCards = achievement.completed;
 						break;
 					}
@@ -99,7 +99,7 @@ public class CAchievementsManager : MonoBehaviour {
 			
 			if(bOneCard){
 				if(bThreeCards){
-					Social.ReportProgress("<MASTER_ACHIEVEMENT_ID>", 100.0, (bool success) => {
+					Social.ReportProgress(settings.ACHIEVEMENTS_ID_MASTER, 100.0, (bool success) => {
 					});
 				}
 			}
@@ -113,7 +113,7 @@ public class CAchievementsManager : MonoBehaviour {
 	private void _checkFastAchievement(params object[] aParam){
 		float fTime = (float)aParam[0];
 		if(fTime < 600){
-			Social.ReportProgress("<FAST_ACHIEVEMENT_ID>", 100.0, (bool success) => {
+			Social.ReportProgress(settings.ACHIEVEMENTS_ID_FAST, 100.0, (bool success) => {
 			});
 		}
 	}

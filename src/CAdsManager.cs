@@ -20,31 +20,54 @@ public class CAdsManager : MonoBehaviour {
     private bool _bInterstitialActive = false;
 
     void Start() {
+        s_oAdsManager = this;
+        initNewAds(FindObjectOfType<UnityAdsProvider>());
     }
 
     private void initNewAds(IAdsProvider oAds) {
+        oAds.BannerHandleOnAdLoaded += onBannerLoaded;
+        oAds.BannerHandleOnAdFailedToLoad += onBannerFailedToLoad;
+        oAds.InterstitialHandleOnAdLoaded += onInterstitialLoaded;
+        oAds.InterstitialHandleOnAdFailedToLoad += onInterstitialFailedToLoad;
+        oAds.InterstitialHandleOnAdClosed += onInterstitialClosed;
+        _aAdsProvider.Add(oAds);
+
+        oAds.RequestBanner();
+        oAds.RequestInterstitial();
     }
 
     public void _setNewBannerProvider() {
     }
 
     void onBannerLoaded(object[] aParam) {
+        _bBannerActive = true;
     }
 
     void onBannerFailedToLoad(object[] aParam) {
+        _bBannerActive = false;
     }
 
     public void _setNewInterstitialProvider() {
     }
 
     void onInterstitialLoaded(object[] aParam) {
+        _bInterstitialLoaded = true;
     }
 
     void onInterstitialFailedToLoad(object[] aParam) {
-        
+        _bInterstitialLoaded = false;
     }
 
+    /// <summary>
+    /// Runs the callback that showInterstitial kept, once.
+    /// </summary>
     void onInterstitialClosed(object[] aParam) {
+        _bInterstitialActive = false;
+        ActionWithParam cbClosed = _oCbInterstitialClosed;
+        _oCbInterstitialClosed = null;
+        if (cbClosed != null) {
+            cbClosed(aParam);
+        }
     }
 
     public bool isBannerVisible() {
@@ -60,23 +83,25 @@ public class CAdsManager : MonoBehaviour {
     }
 
     public void showBanner() {
-        
+        _aAdsProvider[_iCurBannerProviderID].showBanner();
     }
 
     /// <summary>
-    /// cbCompleted is not stored or called here.
+    /// cbCompleted is kept and called when the ad closes.
     /// </summary>
     public void showInterstitial(ActionWithParam cbCompleted) {
+        _oCbInterstitialClosed = cbCompleted;
+        _bInterstitialActive = true;
         UnityAdsProvider.ShowAd(string.Empty);
     }
 
     public void disableBanner() {
-        
+        _aAdsProvider[_iCurBannerProviderID].hideBanner();
     }
 
     public void disableInterstitial() {
         _bInterstitialActive = false;
-        _aAdsProvider[_iCurInterstitialProviderID].hideBanner();
+        _aAdsProvider[_iCurInterstitialProviderID].hideInterstitial();
     }
 
     /// <summary>

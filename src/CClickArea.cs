@@ -2,6 +2,8 @@ using UnityEngine;
 
 public class CClickArea : MonoBehaviour {
 
+    public const int ON_TOUCH_DOWN = 0;
+
     public delegate void ActionWithParam(params object[] aParam);
     /// <summary>
     /// Slots by event index: 0 is press, 1 is release, 3 is pointer exit. iEvent must be 0 to 5.

@@ -16,6 +16,7 @@ public class CLoginManager : MonoBehaviour {
     }
     
     private void _initGoogle(){
+        PlayGamesPlatform.Activate();
     }
     
   public void access(System.Action<bool> myCallback){

@@ -43,6 +43,17 @@ public class CMenu : MonoBehaviour {
 
         _oCreditsPanel = transform.Find("CreditsPanel").gameObject;        
         _oConfigPanel = gameObject.transform.Find("MenuConfigPanel").gameObject;
+
+        _oCreditBut = gameObject.transform.Find("but_credits");
+        _oCreditBut.GetComponent<CGfxButton>().addEventListener(1, _onCredits, new object[0]);
+        _oConfigBut = gameObject.transform.Find("but_config");
+        _oConfigBut.GetComponent<CGfxButton>().addEventListener(1, _onButConfigRelease, new object[0]);
+        _oMoreGames = gameObject.transform.Find("but_more_games");
+        _oMoreGames.GetComponent<CGfxButton>().addEventListener(1, _onMoreGames, new object[0]);
+
+        // The black fade clears over 1 second; the soundtrack starts with it.
+        _oFade = gameObject.transform.Find("fade").gameObject;
+        iTween.FadeTo(_oFade, iTween.Hash("alpha", 0f, "time", 1f, "onstart", "_onStartFade", "onstarttarget", gameObject, "oncomplete", "_onEndFade", "oncompletetarget", gameObject));
        
 
         _oAudioToggle = gameObject.transform.Find("toggle_audio");
@@ -132,6 +143,11 @@ public class CMenu : MonoBehaviour {
 
     private void _getUserInfo()
     {
+        if (settings.GATHER_INFO_ACTIVE)
+        {
+            WWW www = new WWW(settings.GATHER_INFO_API_URL + "?game=" + settings.GAME_NAME + "&user=" + Social.localUser.id);
+            StartCoroutine(WaitForRequest(www));
+        }
     }
 
     private IEnumerator WaitForRequest(WWW www)

@@ -242,7 +242,7 @@ public class DataProvider : MonoBehaviour {
 		ChangeCurrency(-data.price);
 		
 		UnlockedIndexes.Add(index);
-		OnUnlockGame(data);
+		OnUnlockGame?.Invoke(data);
 		return true;
 	}
 	

@@ -9,4 +9,5 @@ public class SavedPram
 	public const string CURRENCY_AMOUNT = "CURRENCY_AMOUNT";
 	public const string DAILY_BONUS_LAST_COLLECT_TIME = "DAILY_BONUS_LAST_COLLECT_TIME";
 	public const string LAST_NOTIFICATION_TIME = "LAST_NOTIFICATION_TIME";
+	public const string HIGHSCORE = "HIGHSCORE";
 }

@@ -13,6 +13,10 @@ public static class settings {
 	/// Milliseconds per frame at 60 FPS, rounded (1000/60 ≈ 16.7).
 	/// </summary>
 	public const float FPS_TIME = 16f;
+	/// <summary>
+	/// True for one card (draw one), false for three cards (draw three).
+	/// </summary>
+	public static bool s_bEasyMode = true;
 	public const string PRIMARY_FONT = @"fonts/arialbd";
 	/// <summary>
 	/// Colors are RRGGBBAA hex.

@@ -2,9 +2,18 @@ using System;
 using UnityEngine;
 using UnityEngine.Advertisements;
 
-public class UnityAdsProvider : MonoBehaviour
+public class UnityAdsProvider : MonoBehaviour, IAdsProvider
 {
 	[SerializeField] private string gameID = "YOUR_UNITY_ADS_GAME_ID";
+	[SerializeField] private string bannerID = "banner";
+	private static UnityAdsProvider s_oInstance;
+	private bool _bBannerVisible;
+
+	public event AdsEventHandler BannerHandleOnAdLoaded;
+	public event AdsEventHandler BannerHandleOnAdFailedToLoad;
+	public event AdsEventHandler InterstitialHandleOnAdLoaded;
+	public event AdsEventHandler InterstitialHandleOnAdFailedToLoad;
+	public event AdsEventHandler InterstitialHandleOnAdClosed;
 
 	/// <summary>
 	/// LandscapeLeft is set before AutoRotation so the app starts in landscape, then rotates only
@@ -19,6 +28,7 @@ public class UnityAdsProvider : MonoBehaviour
 		Screen.orientation = ScreenOrientation.LandscapeLeft;
 		Screen.orientation = ScreenOrientation.AutoRotation;
 		DontDestroyOnLoad(this);
+		s_oInstance = this;
 		// The second argument initializes Unity Ads in test mode.
 		Advertisement.Initialize(gameID, true);
 
@@ -41,7 +51,80 @@ public class UnityAdsProvider : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// Whatever the result, the ad has closed.
+	/// </summary>
 	static void AdCallbackhandler(ShowResult result)
+	{
+		if (s_oInstance.InterstitialHandleOnAdClosed != null)
+		{
+			s_oInstance.InterstitialHandleOnAdClosed(result);
+		}
+	}
+
+	/// <summary>
+	/// A standard 50 dp banner, in pixels.
+	/// </summary>
+	public float calculateBannerHeight()
+	{
+		return 50 * Screen.dpi / 160;
+	}
+
+	// Unity Ads loads and refreshes its ads by itself.
+	public void startUpdateBanner()
+	{
+	}
+
+	public void startUpdateInterstitial()
+	{
+	}
+
+	public void update()
+	{
+	}
+
+	public void RequestBanner()
+	{
+		_raise(Advertisement.isInitialized ? BannerHandleOnAdLoaded : BannerHandleOnAdFailedToLoad);
+	}
+
+	public void RequestInterstitial()
+	{
+		_raise(Advertisement.IsReady(null) ? InterstitialHandleOnAdLoaded : InterstitialHandleOnAdFailedToLoad);
+	}
+
+	private void _raise(AdsEventHandler oEvent)
+	{
+		if (oEvent != null)
+		{
+			oEvent();
+		}
+	}
+
+	public void showBanner()
+	{
+		Advertisement.Banner.Show(bannerID);
+		_bBannerVisible = true;
+	}
+
+	public void hideBanner()
+	{
+		Advertisement.Banner.Hide();
+		_bBannerVisible = false;
+	}
+
+	public bool isBannerVisible()
+	{
+		return _bBannerVisible;
+	}
+
+	public void showInterstitial()
+	{
+		ShowAd(string.Empty);
+	}
+
+	// A Unity Ads interstitial closes itself.
+	public void hideInterstitial()
 	{
 	}
 }

@@ -40,10 +40,11 @@ namespace klondike
         }
 
         /// <summary>
-        /// Called when the tween finishes and removes the popup.
+        /// Called when the tween finishes: shows the new score and removes the popup.
         /// </summary>
         void OnWinTweenFinish()
         {
+            CGame.s_oGame.updateVisualScore();
             Destroy(this.gameObject);
         }
         

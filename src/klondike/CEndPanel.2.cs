@@ -2,28 +2,8 @@ using UnityEngine;
 
 namespace klondike
 {
-    public class CEndPanel : MonoBehaviour
+    public partial class CEndPanel : MonoBehaviour
     {
-
-        /// <summary>
-        /// Fills in the final score and best score, fades the overlay in to 0.6 over 0.5 seconds,
-        /// then shows the buttons.
-        /// </summary>
-        public void show(int iScore)
-        {
-            
-            int iBestScore = Data.s_oData.getHighscore();
-        
-            TextMesh oKeyText2 = transform.Find("KeyText2").GetComponent<TextMesh>();
-            oKeyText2.text = ""+iScore;
-
-            TextMesh oKeyText5 = transform.Find("KeyText5").GetComponent<TextMesh>();
-            oKeyText5.text = ""+iBestScore;
-
-            transform.Find("Overlay").GetComponent<CTweenTransform>().addFadingTransform(0,0.6F, 2,0.5F,OnFinishTweenFading);
-
-            CSoundManager.s_aSounds["game_over"].Play();
-        }
 
         void OnFinishTweenFading()
         {
@@ -42,7 +22,7 @@ namespace klondike
         
         void onQuit()
         {
-            CMain.s_oMain.gotoMainMenu();
+            CMain.s_oMain.gotoMenu();
             Destroy(transform.gameObject);   
         }
     }

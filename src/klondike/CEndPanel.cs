@@ -6,7 +6,7 @@ namespace klondike {
     /// End-of-game overlay: fades a dark screen, slides the panel in, reports the score and
     /// restarts on click.
     /// </summary>
-    public class CEndPanel : MonoBehaviour
+    public partial class CEndPanel : MonoBehaviour
     {
        public delegate void ActionWithParam(params object[] aParam);
 
@@ -36,6 +36,10 @@ namespace klondike {
     	    _oScore = _oGeneralPanel.Find("Score").Find("text").Find("Text").GetComponent<Text>();
     	    _oScore.text = "0";
     	    ctl_utils.setTextProps(_oScore, "fonts/arialbd", "FFFFFFFF", "000000FF");
+
+    	    Transform oButtons = transform.Find("Buttons");
+    	    oButtons.Find("but_restart").GetComponent<CGfxButton>().addEventListener(1, aParam => onRestart());
+    	    oButtons.Find("but_quit").GetComponent<CGfxButton>().addEventListener(1, aParam => onQuit());
     	}
     	
     	public void unload()
@@ -82,27 +86,44 @@ namespace klondike {
     		iTween.MoveTo(_oGeneralPanel.gameObject, iTween.Hash("y", _pGeneralPanelPos.y, "time", 0.5f, "islocal", true, "easetype", "easeInBack", "oncomplete", "unload", "oncompletetarget", gameObject));
     	}
     	
+    	/// <summary>
+    	/// Fills in the final score and best score, fades the overlay in to 0.6 over 0.5 seconds,
+    	/// slides the panel in, then shows the buttons.
+    	/// </summary>
     	public void show(int iScore)
     	{
     	    _oScore.text = iScore.ToString();
 
+    	    if(iScore > Data.s_oData.getHighscore())
+    	        Data.s_oData.setHighscore(iScore);
+            int iBestScore = Data.s_oData.getHighscore();
+        
+            TextMesh oKeyText2 = transform.Find("KeyText2").GetComponent<TextMesh>();
+            oKeyText2.text = ""+iScore;
+
+            TextMesh oKeyText5 = transform.Find("KeyText5").GetComponent<TextMesh>();
+            oKeyText5.text = ""+iBestScore;
+
+            transform.Find("Overlay").GetComponent<CTweenTransform>().addFadingTransform(0,0.6F, 2,0.5F,OnFinishTweenFading);
+    	    startScene();
+
     	    // Easy and normal modes report to separate leaderboard and achievement ids.
     	    if(settings.s_bEasyMode)
     	    {
-    	        CLeaderboardManager.s_oLeaderboardManager.sendScore(iScore, "YOUR_LEADERBOARD_ID_1");
-    			CAchievementsManager.s_oAchievementsManager.checkAchievements("YOUR_ACHIEVEMENT_ID_1");
+    	        CLeaderboardManager.s_oLeaderboardManager.sendScore(iScore, settings.LEADERBOARD_ID_ONECARD);
+    			CAchievementsManager.s_oAchievementsManager.checkAchievements(settings.ACHIEVEMENTS_ID_ONE_CARD);
             }
     	    else
     	    {
-    	        CLeaderboardManager.s_oLeaderboardManager.sendScore(iScore, "YOUR_LEADERBOARD_ID_2");
-    			CAchievementsManager.s_oAchievementsManager.checkAchievements("YOUR_ACHIEVEMENT_ID_2");
+    	        CLeaderboardManager.s_oLeaderboardManager.sendScore(iScore, settings.LEADERBOARD_ID_THREECARDS);
+    			CAchievementsManager.s_oAchievementsManager.checkAchievements(settings.ACHIEVEMENTS_ID_THREECARDS);
             }
     					
-    		CAchievementsManager.s_oAchievementsManager.checkAchievements("YOUR_ACHIEVEMENT_ID_3");
+    		CAchievementsManager.s_oAchievementsManager.checkAchievements(settings.ACHIEVEMENTS_ID_MASTER);
     		 
     		 
     		// This achievement check is given the elapsed game time as well.
-    		CAchievementsManager.s_oAchievementsManager.checkAchievements("YOUR_ACHIEVEMENT_ID_4", CGame.s_oGame.getTimeElaps());
+    		CAchievementsManager.s_oAchievementsManager.checkAchievements(settings.ACHIEVEMENTS_ID_FAST, CGame.s_oGame.getTimeElaps());
     	}
 
     	private void OnMouseOver()

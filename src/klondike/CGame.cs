@@ -1363,6 +1363,7 @@ namespace klondike
             GameObject oEndPanel;	
 
             oEndPanel = Instantiate(Resources.Load("prefab/Klondike/EndPanel", typeof(GameObject))as GameObject);
+            oEndPanel.transform.SetParent(transform);
             oEndPanel.GetComponent<CEndPanel>().show(_iScore);
 
             _bStartGame = false;
