@@ -8,7 +8,8 @@ namespace UnityEngine
 {
     public static class Time
     {
-        public static float time { get; internal set; }
+        internal static int s_iFrames;
+        public static float time => s_iFrames / 60f;
         public static float deltaTime => 1f / 60f;
     }
 

@@ -36,7 +36,7 @@ namespace UnityEngine
             EndFrame();
             s_aCoroutines.Clear();
             PlayerPrefs.s_aValues.Clear();
-            Time.time = 0;
+            Time.s_iFrames = 0;
             Quit = false;
             Application.s_szLastUrl = null;
             AudioListener.volume = 1;
@@ -47,7 +47,7 @@ namespace UnityEngine
 
         public static void Frame()
         {
-            Time.time += Time.deltaTime;
+            Time.s_iFrames++;
             _sendMouseMessages();
             foreach (MonoBehaviour mb in s_aBehaviours.ToList())
             {
