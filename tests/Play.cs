@@ -63,6 +63,33 @@ static class Play
 
     public static int Card(int iRank, int iSuit) => iSuit * 13 + iRank - 1;
 
+    /// <summary>
+    /// A deal with the given cards at tableau places (row, column; the top of column c is row c)
+    /// and the stock turning aStock first to last; the other cards fill the rest in deck order.
+    /// </summary>
+    public static int[] Deal(Dictionary<(int, int), int> aBoard, params int[] aStock)
+    {
+        int[] aDeal = Enumerable.Repeat(-1, 52).ToArray();
+        for (int k = 0; k < aStock.Length; k++) aDeal[23 - k] = aStock[k];
+        int iIndex = 0;
+        for (int iRow = 0; iRow < 7; iRow++)
+        {
+            for (int iCol = iRow; iCol < 7; iCol++, iIndex++)
+            {
+                if (aBoard.TryGetValue((iRow, iCol), out int iCard)) aDeal[51 - iIndex] = iCard;
+            }
+        }
+        // Aces left over go face down to the bottom of the long columns, where no short game reaches.
+        var aRest = new Queue<int>(Enumerable.Range(0, 52).Except(aDeal).OrderBy(c => c % 13 == 0 ? 0 : 1));
+        foreach (int i in Enumerable.Range(45, 7).Concat(Enumerable.Range(0, 45)).Where(i => aDeal[i] < 0)) aDeal[i] = aRest.Dequeue();
+        return aDeal;
+    }
+
+    public static readonly Vector2 Stock = new Vector2(3.12f, 5.37f), Waste = new Vector2(4.23f, 5.37f);
+    public static Vector2 Pile(int iSuit) => new Vector2(iSuit % 2 == 0 ? 3.12f : 4.23f, iSuit < 2 ? 3.15f : 1.58f);
+    /// <summary>Where a card lands on top of the given one.</summary>
+    public static Vector2 Below(CCard oCard) => Pos(oCard) - new Vector2(0, 0.26f);
+
     public static void Wait(float fSeconds) => EngineHost.Run(fSeconds);
 
     static void _frame(float x, float y, bool bDown, bool bUp)
@@ -77,12 +104,12 @@ static class Play
         _frame(x, y, false, true);
     }
 
-    public static void Drag(Vector2 a, Vector2 b)
+    public static void Drag(Vector2 a, Vector2 b, float fWait = 0.6f)
     {
         _frame(a.x, a.y, true, false);
         for (int i = 1; i <= 10; i++) _frame(a.x + (b.x - a.x) * i / 10, a.y + (b.y - a.y) * i / 10, false, false);
         _frame(b.x, b.y, false, true);
-        Wait(0.6f);
+        Wait(fWait);
     }
 
     public static void Key()
