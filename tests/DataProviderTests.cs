@@ -37,7 +37,7 @@ public class DataProviderTests
         oData.SetCurrency(40);
         Assert.Equal(40, fSeen);
 
-        oData.SendMessage("OnApplicationPause", true);
+        oData.gameObject.SendMessage("OnApplicationPause", true);
         Assert.Equal(40, PlayerPrefs.GetFloat(SavedPram.CURRENCY_AMOUNT));
         oData.ChangeCurrency(2);
         Assert.Equal(42, Restart().CurrencyAmount);

@@ -154,7 +154,7 @@ namespace UnityEngine
         /// <summary>Calls a method by name on a script, as Unity's messages do: any visibility, no or one argument.</summary>
         internal static bool Call(object oTarget, string szMethod, object oValue = null)
         {
-            for (Type t = oTarget.GetType(); t != null && t.Assembly != typeof(EngineHost).Assembly || t == typeof(iTween); t = t.BaseType)
+            for (Type t = oTarget.GetType(); t != null && (t.Assembly != typeof(EngineHost).Assembly || t == typeof(iTween)); t = t.BaseType)
             {
                 MethodInfo m = t.GetMethod(szMethod, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
                 if (m == null) continue;

@@ -39,7 +39,6 @@ namespace UnityEngine
         public static implicit operator bool(Object o) => !(o is null) && !o.m_bDestroyed;
         public override bool Equals(object o) => ReferenceEquals(this, o);
         public override int GetHashCode() => RuntimeHelpers.GetHashCode(this);
-        public override string ToString() => name;
     }
 
     public sealed class GameObject : Object
@@ -104,7 +103,6 @@ namespace UnityEngine
         public Transform transform => m_oGameObject.transform;
         public override string name { get => m_oGameObject.name; set => m_oGameObject.name = value; }
         public T GetComponent<T>() => m_oGameObject.GetComponent<T>();
-        public void SendMessage(string methodName, object value = null) => m_oGameObject.SendMessage(methodName, value);
     }
 
     public class Behaviour : Component
