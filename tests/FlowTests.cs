@@ -91,7 +91,7 @@ public class FlowTests
     {
         Play.Menu();
         Play.Click(9.5f, 1.5f);
-        Assert.Equal("https://your.company.store/", Application.lastOpenedURL);
+        Assert.Contains("OpenURL: https://your.company.store/", Play.Log);
     }
 
     [Fact]

@@ -15,7 +15,13 @@ using Xunit;
 static class Play
 {
     public static readonly List<string> Log = new List<string>();
-    static Play() { Debug.OnLog += s => Log.Add(s); }
+    static Play() { Console.SetOut(new Recorder()); }
+
+    /// <summary>Keeps what Debug.Log prints.</summary>
+    class Recorder : System.IO.StringWriter
+    {
+        public override void WriteLine(string s) => Log.Add(s);
+    }
 
     /// <summary>A new install from scene 0: the menu is up once the preloader and the loading screen are done.</summary>
     public static void Menu(bool bFirstTime = true)

@@ -6,16 +6,19 @@ using UnityEngine;
 public static class AppsFlyer
 {
     private static string s_szCallbackObject;
-    public static bool isDebug { get; private set; }
+    private static bool s_bDebug;
     /// <summary>The JSON that getConversionData delivers; null sends nothing.</summary>
     public static string ConversionData { get; set; }
 
-    public static void setIsDebug(bool shouldEnable) => isDebug = shouldEnable;
+    /// <summary>In debug the data sent is logged.</summary>
+    public static void setIsDebug(bool shouldEnable) => s_bDebug = shouldEnable;
 
     public static void init(string devKey, string callbackObject) => s_szCallbackObject = callbackObject;
 
     public static void getConversionData()
     {
-        if (ConversionData != null) GameObject.Find(s_szCallbackObject)?.SendMessage("didReceiveConversionData", ConversionData);
+        if (ConversionData == null) return;
+        if (s_bDebug) Debug.Log("[AppsFlyer] conversion data: " + ConversionData);
+        GameObject.Find(s_szCallbackObject)?.SendMessage("didReceiveConversionData", ConversionData);
     }
 }

@@ -13,8 +13,8 @@ namespace UnityEngine
         public static float deltaTime => 1f / 60f;
     }
 
-    public enum KeyCode { None, Escape }
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum KeyCode { Escape }
+    public enum TouchPhase { Began, Moved, Ended }
     public enum ScreenOrientation { LandscapeLeft, AutoRotation }
     public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 
@@ -64,22 +64,15 @@ namespace UnityEngine
 
     public static class Application
     {
-        internal static string s_szLastUrl;
         public static bool runInBackground;
         /// <summary>Ends the Player (EngineHost.Quit).</summary>
         public static void Quit() { Debug.Log("Application.Quit"); EngineHost.Quit = true; }
-        public static void OpenURL(string url) { s_szLastUrl = url; Debug.Log("OpenURL: " + url); }
-        public static string lastOpenedURL => s_szLastUrl;
+        public static void OpenURL(string url) => Debug.Log("OpenURL: " + url);
     }
 
     public static class Debug
     {
-        public static event Action<string> OnLog;
-        public static void Log(object message)
-        {
-            Console.WriteLine(message);
-            OnLog?.Invoke(message?.ToString());
-        }
+        public static void Log(object message) => Console.WriteLine(message);
     }
 
     public static class PlayerPrefs

@@ -38,7 +38,6 @@ namespace UnityEngine
             PlayerPrefs.s_aValues.Clear();
             Time.s_iFrames = 0;
             Quit = false;
-            Application.s_szLastUrl = null;
             AudioListener.volume = 1;
             s_oHover = null;
             SceneManager.LoadScene(iScene);

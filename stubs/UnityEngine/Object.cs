@@ -128,7 +128,7 @@ namespace UnityEngine
         public Vector3 localScale = Vector3.one;
         public Vector3 localEulerAngles;
 
-        public Transform parent { get => _oParent; set => SetParent(value); }
+        public Transform parent => _oParent;
         public void SetParent(Transform oParent)
         {
             _oParent?.m_aChildren.Remove(this);

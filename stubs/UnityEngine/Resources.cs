@@ -35,8 +35,6 @@ namespace UnityEngine
             return o;
         }
 
-        public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
-
         /// <summary>A sheet file lists its sprites' names, one a line.</summary>
         public static T[] LoadAll<T>(string path) where T : Object, new() =>
             File.ReadAllLines(FindFile(path, ".sheet")).Select(n => new T { name = n }).ToArray();
