@@ -21,7 +21,7 @@ static class Program
             {
                 _run(a[0], a.Length > 1 ? a[1] : "", f);
             }
-            catch (IndexOutOfRangeException)
+            catch (Exception e) when (e is IndexOutOfRangeException || e is ArgumentException)
             {
                 Console.WriteLine("usage: wait S | down X Y | move X Y | up X Y | click X Y | drag X1 Y1 X2 Y2 | key Escape | seed N | look");
             }
