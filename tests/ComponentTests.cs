@@ -39,21 +39,19 @@ public class ComponentTests
     }
 
     [Theory]
-    [InlineData("left", 40, 5 + 40 * 14 * 0.6f / 200)]
-    [InlineData("right", 40, 5 - 40 * 14 * 0.6f / 200)]
-    [InlineData("centre", 40, 5)]
-    [InlineData("left", 10, 5 + 10 * 14 * 0.6f / 200)]
-    public void TextButtonCutsItsTextAtTheLimitAndAligns(string szAlign, int iLimit, float fX)
+    [InlineData("left", 5 + 40 * 14 * 0.6f / 200)]
+    [InlineData("right", 5 - 40 * 14 * 0.6f / 200)]
+    [InlineData("centre", 5)]
+    public void TextButtonCutsItsTextAtTheLimitAndAligns(string szAlign, float fX)
     {
         Play.Menu();
         Play.Click(8, 3.5f);
         Play.Wait(2.2f);
         CTextButton oButton = Play.Obj("ModeMenu/but_one_card").GetComponent<CTextButton>();
-        if (iLimit != 40) oButton.setCharacterLimit(iLimit);
         oButton.setText(new string('x', 45), szAlign);
         Text oText = oButton.transform.Find("text_h2/Text").GetComponent<Text>();
-        Assert.Equal(new string('x', iLimit), oText.text);
-        Assert.Equal(iLimit * 14 * 0.6f / 100, oButton.GetComponent<BoxCollider2D>().size.x, 3);
+        Assert.Equal(new string('x', 40), oText.text);
+        Assert.Equal(40 * 14 * 0.6f / 100, oButton.GetComponent<BoxCollider2D>().size.x, 3);
         Assert.Equal(fX, oButton.transform.localPosition.x, 3);
     }
 

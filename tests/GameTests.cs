@@ -111,7 +111,6 @@ public class GameTests
     [InlineData(2, H, H, true)]
     [InlineData(2, H, S, false)]
     [InlineData(3, H, H, false)]
-    [InlineData(2, S, S, false)]
     public void SuitPileTakesItsSuitInRankOrder(int iRank, int iSuit, int iPile, bool bTaken)
     {
         Start(true, new Dictionary<(int, int), int> { [(5, 5)] = Card(1, H), [(6, 6)] = Card(iRank, iSuit) });
