@@ -28,7 +28,7 @@ namespace UnityEngine
         public static bool Quit { get; internal set; }
 
         /// <summary>Clears everything (objects, PlayerPrefs, time, input) and loads scene 0.</summary>
-        public static void Start(Assembly oScripts, int iScene = 0)
+        public static void Start(Assembly oScripts)
         {
             Scripts = oScripts;
             s_iPendingScene = -1;
@@ -40,7 +40,7 @@ namespace UnityEngine
             Quit = false;
             AudioListener.volume = 1;
             s_oHover = null;
-            SceneManager.LoadScene(iScene);
+            SceneManager.LoadScene(0);
             EndFrame();
         }
 
