@@ -83,7 +83,7 @@ public class GameTests
         Near(Below(Shown(8, S)), Pos(Shown(7, H)));
 
         Drag(Pos(Shown(12, H)), Below(Shown(13, C)));
-        Drag(Pos(Shown(13, C)) + oStrip, new Vector2(6.24f, 4.8f) + oStrip);
+        Drag(Pos(Shown(13, C)) + oStrip, new Vector2(6.24f, 5.38f) + oStrip);
         Near(new Vector2(6.24f, 5.38f), Pos(Shown(13, C)));
         Near(new Vector2(6.24f, 5.12f), Pos(Shown(12, H)));
         Assert.Equal(20, Score);

@@ -182,7 +182,6 @@ namespace klondike
             for (int i = 0; i < _aSuitPos.Length; i++)
             {
                 // Hit box is 0.86 wide by 1.34 tall, with the stored y 0.67 above the pile centre.
-                // The King zones in _checkBoard use y - 0.67 instead.
                 _aSuitRect[i] = new Rect(_aSuitPos[i].x - 0.43f, _aSuitPos[i].y + 0.67f, 0.86f, 1.34f);
             }
 
@@ -794,7 +793,7 @@ namespace klondike
 
                 //REL BOARD LOGIC MATRIX
                 if(_aGridMatrix[0,_oStartLogicCardPos.col].status == 0)
-                    _aSnapKing[_oStartLogicCardPos.col] = new Rect(_aCardStartPos[_oStartLogicCardPos.col].x - 0.43f, _aCardStartPos[_oStartLogicCardPos.col].y - 0.67f, 0.86f, 1.34f);
+                    _aSnapKing[_oStartLogicCardPos.col] = new Rect(_aCardStartPos[_oStartLogicCardPos.col].x - 0.43f, _aCardStartPos[_oStartLogicCardPos.col].y + 0.67f, 0.86f, 1.34f);
 
                 _checkBoard(oCard);
                
@@ -1035,7 +1034,7 @@ namespace klondike
 
                 if(_aGridMatrix[0,iTempCol].status == 0)
                 {
-                    _aSnapKing[iTempCol] = new Rect(   _aCardStartPos[iTempCol].x - 0.43f, _aCardStartPos[iTempCol].y - 0.67f, 0.86f, 1.34f);
+                    _aSnapKing[iTempCol] = new Rect(   _aCardStartPos[iTempCol].x - 0.43f, _aCardStartPos[iTempCol].y + 0.67f, 0.86f, 1.34f);
                 }
                 
             }
