@@ -14,6 +14,7 @@ public class CBoardController : MonoBehaviour {
     private float _iPanActivationAccumulator;
     private float _iZoomSpeed = 0.005f;
     private float _iMaxZoom = 1.75f;
+    private float _iMinZoom = 1f;
     private Vector3 _pStartPos;
     
 
@@ -37,9 +38,11 @@ public class CBoardController : MonoBehaviour {
         float fZoomValue = transform.localScale.x - deltaMagnitudeDiff * _iZoomSpeed;
         Debug.Log(fZoomValue);
 
-        // Only the upper bound of 1.75 is clamped.
+        // The scale stays between 1 and 1.75.
         if (fZoomValue > _iMaxZoom) {
             fZoomValue = _iMaxZoom;
+        } else if (fZoomValue < _iMinZoom) {
+            fZoomValue = _iMinZoom;
         }
 
         transform.localScale = new Vector3(fZoomValue, fZoomValue, transform.localScale.z);

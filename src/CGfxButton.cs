@@ -38,6 +38,8 @@ public class CGfxButton : MonoBehaviour {
     }
 
     public void desaturate(bool bVal) {
+        // The instance the last call assigned is destroyed first.
+        Destroy(transform.gameObject.GetComponent<SpriteRenderer>().material);
         if (!bVal) {
             // Each call assigns a new material instance.
             transform.gameObject.GetComponent<SpriteRenderer>().material = new Material(Shader.Find("Sprites/Default"));

@@ -43,10 +43,10 @@ public class CLeaderboardManager : MonoBehaviour{
 		leaderboard.LoadScores(result =>
 		{
 			Debug.Log("LEADERRESULT:" + result);
-			// It reports only when the loaded local score belongs to the signed-in user; otherwise
-			// nothing is sent and the callback never runs.
-			if (leaderboard.localUserScore.userID == aPlayerId[0]) {
-				long iPrevScore = leaderboard.localUserScore.value;
+			// A player with no score on the chart yet starts from 0. A loaded score of another user
+			// sends nothing, and the callback never runs.
+			if (leaderboard.localUserScore == null || leaderboard.localUserScore.userID == aPlayerId[0]) {
+				long iPrevScore = leaderboard.localUserScore == null ? 0 : leaderboard.localUserScore.value;
 				// For example, a previous score of 1200 plus 300 reports 1500.
 				long iScoreToUpdate = iScore + iPrevScore;
 

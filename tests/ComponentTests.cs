@@ -76,7 +76,7 @@ public class ComponentTests
         new Touch { position = new Vector2(x, y), deltaPosition = new Vector2(dx, dy), phase = ePhase };
 
     [Fact]
-    public void BoardPinchZoomsUpTo175AndBlocksPanUntilFingersLift()
+    public void BoardPinchZoomsBetween1And175AndBlocksPanUntilFingersLift()
     {
         EngineHost.Start(typeof(CMain).Assembly);
         Transform oBoard = new GameObject("board").AddComponent<CBoardController>().transform;
@@ -85,6 +85,9 @@ public class ComponentTests
         Assert.Equal(1.2f, oBoard.localScale.x, 3);
         for (int i = 0; i < 10; i++) EngineHost.Frame();
         Assert.Equal(1.75f, oBoard.localScale.x, 3);
+        Input.SetTouches(T(700, 384, TouchPhase.Moved, 20), T(900, 384, TouchPhase.Moved, -20));
+        for (int i = 0; i < 10; i++) EngineHost.Frame();
+        Assert.Equal(1f, oBoard.localScale.x, 3);
 
         Input.SetTouches(T(800, 384, TouchPhase.Moved));
         EngineHost.Frame();

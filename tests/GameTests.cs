@@ -65,6 +65,20 @@ public class GameTests
     }
 
     [Fact]
+    public void DrawThreeTurnsTheLastTwoCardsAgainAndTheOneLaidLastPlaysFirst()
+    {
+        // Each group turns (3, 2, A), (6, 5, 4), ... of hearts then spades; 10S and JS stay in the stock.
+        int[] aStock = Enumerable.Range(0, 24).Select(i => 3 * (i / 3) + 3 - i % 3).Select(n => n <= 13 ? Card(n, H) : Card(n - 13, S)).ToArray();
+        Start(false, new Dictionary<(int, int), int>(), aStock);
+        for (int n = 1; n <= 24; n++)
+        {
+            if (n % 3 == 1 || n == 23) { Click(Stock.x, Stock.y); Wait(0.7f); }
+            if (n % 13 != 1) Drag(Pos(Shown((n - 1) % 13 + 1, n / 14)), Pile(n / 14));
+        }
+        Near(Pile(S), Pos(Shown(11, S)));
+    }
+
+    [Fact]
     public void CardsAndRunsMoveOntoColumnsKingsOntoEmptyOnesAndTheCardBelowTurnsUp()
     {
         Start(true, new Dictionary<(int, int), int>

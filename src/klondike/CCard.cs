@@ -214,7 +214,7 @@ namespace klondike {
     		
     		// Ends in _returnedFromBoard, so stacked cards become pickable without revealing
     		// another card.
-    		iTween.MoveTo(gameObject, iTween.Hash( "position", new Vector3(iX, iY, iDepth), "time", 0.15f, "islocal", true, "easeOutCubic", "linear", "oncompletetarget", gameObject, "oncomplete", "_returnedFromBoard"));	
+    		iTween.MoveTo(gameObject, iTween.Hash( "position", new Vector3(iX, iY, iDepth), "time", 0.15f, "islocal", true, "easetype", "easeOutCubic", "oncompletetarget", gameObject, "oncomplete", "_returnedFromBoard"));	
     	}
     	
     	public void setPlaced()

@@ -1157,15 +1157,15 @@ namespace klondike
                 
             }
 
-            if(_aDeckCard.Count < 3 && _aCardDeck3Index.Count-1 == 0)
+            if(_aDeckCard.Count < 3 && _aCardDeck3Index.Count-1 == 0 && _aCardDeck3Index[0] >= _aDeckCard.Count)
                 return;
 
 
              // The playable card is the third of the group, the lowest index. With fewer than
-             // three cards left, it is the group top.
+             // three cards left, it is index 0 too, the card laid last.
              _iTurnCardCont = _aCardDeck3Index[_iDeck3Cont]-2;
             if( _aDeckCard.Count<3)
-                _iTurnCardCont = _aCardDeck3Index[_iDeck3Cont];
+                _iTurnCardCont = 0;
 
             
           

@@ -83,7 +83,7 @@ namespace GooglePlayGames
 
             public void LoadScores(Action<bool> callback)
             {
-                localUserScore = oPlatform._aScores.TryGetValue(id, out Score s) ? s : new Score { userID = oPlatform.id, value = 0 };
+                localUserScore = oPlatform._aScores.TryGetValue(id, out Score s) ? s : null;
                 callback(true);
             }
         }
