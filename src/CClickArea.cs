@@ -25,21 +25,21 @@ public class CClickArea : MonoBehaviour {
     }
     private void OnMouseOver() {
         if (Input.GetMouseButtonDown(0)) {
-            if (_aCbCompleted[0] != null) {
-                _aCbCompleted[0](_aParam);
+            if (_aCbCompleted[ON_TOUCH_DOWN] != null) {
+                _aCbCompleted[ON_TOUCH_DOWN](_aParam);
             }
         }
 
         if (Input.GetMouseButtonUp(0)) {
-            if (_aCbCompleted[1] != null) {
-                _aCbCompleted[1](_aParam);
+            if (_aCbCompleted[settings.ON_MOUSE_UP] != null) {
+                _aCbCompleted[settings.ON_MOUSE_UP](_aParam);
             }
         }
     }
 
     private void OnMouseExit() {
-        if (_aCbCompleted[3] != null) {
-            _aCbCompleted[3](_aParam);
+        if (_aCbCompleted[settings.ON_MOUSE_OUT] != null) {
+            _aCbCompleted[settings.ON_MOUSE_OUT](_aParam);
         }
     }
 }

@@ -11,8 +11,8 @@ public class CConfirmPanel : CPopupMessage {
     private ActionWithParam _oCbNegate;
 
     void Awake() {
-        transform.Find("but_yes").GetComponent<CTextButton>().addEventListener(1, _onConfirm);
-        transform.Find("but_no").GetComponent<CTextButton>().addEventListener(1, _onNegate);
+        transform.Find("but_yes").GetComponent<CTextButton>().addEventListener(settings.ON_MOUSE_UP, _onConfirm);
+        transform.Find("but_no").GetComponent<CTextButton>().addEventListener(settings.ON_MOUSE_UP, _onNegate);
     }
 
     public void setConfirmBut(ActionWithParam cbConfirm) {

@@ -103,8 +103,8 @@ public class CGfxButton : MonoBehaviour {
             if (_bScale) {
                 gameObject.transform.localScale = new Vector3(_iScale.x * 0.9f, _iScale.y * 0.9f, _iScale.z * 0.9f);
             }
-            if (_aCbCompleted[0] != null) {
-                _aCbCompleted[0](_aParam);
+            if (_aCbCompleted[settings.ON_MOUSE_DOWN] != null) {
+                _aCbCompleted[settings.ON_MOUSE_DOWN](_aParam);
             }
             // This requires CSoundManager to have registered "press_button"; otherwise the lookup
             // throws.
@@ -116,16 +116,16 @@ public class CGfxButton : MonoBehaviour {
                 gameObject.transform.localScale = _iScale;
             }
 
-            if (_aCbCompleted[1] != null) {
-                _aCbCompleted[1](_aParam);
+            if (_aCbCompleted[settings.ON_MOUSE_UP] != null) {
+                _aCbCompleted[settings.ON_MOUSE_UP](_aParam);
             }
         }
     }
 
     private void OnMouseExit() {
         gameObject.transform.localScale = _iScale;
-        if (_aCbCompleted[3] != null) {
-            _aCbCompleted[3](_aParam);
+        if (_aCbCompleted[settings.ON_MOUSE_OUT] != null) {
+            _aCbCompleted[settings.ON_MOUSE_OUT](_aParam);
         }
     }
 

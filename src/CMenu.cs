@@ -39,17 +39,17 @@ public class CMenu : MonoBehaviour {
         s_oMenu = gameObject;
 
         _oPlayBut = gameObject.transform.Find("but_play");       
-        _oPlayBut.GetComponent<CGfxButton>().addEventListener(1, _onButPlayRelease, new object[0]);
+        _oPlayBut.GetComponent<CGfxButton>().addEventListener(settings.ON_MOUSE_UP, _onButPlayRelease, new object[0]);
 
         _oCreditsPanel = transform.Find("CreditsPanel").gameObject;        
         _oConfigPanel = gameObject.transform.Find("MenuConfigPanel").gameObject;
 
         _oCreditBut = gameObject.transform.Find("but_credits");
-        _oCreditBut.GetComponent<CGfxButton>().addEventListener(1, _onCredits, new object[0]);
+        _oCreditBut.GetComponent<CGfxButton>().addEventListener(settings.ON_MOUSE_UP, _onCredits, new object[0]);
         _oConfigBut = gameObject.transform.Find("but_config");
-        _oConfigBut.GetComponent<CGfxButton>().addEventListener(1, _onButConfigRelease, new object[0]);
+        _oConfigBut.GetComponent<CGfxButton>().addEventListener(settings.ON_MOUSE_UP, _onButConfigRelease, new object[0]);
         _oMoreGames = gameObject.transform.Find("but_more_games");
-        _oMoreGames.GetComponent<CGfxButton>().addEventListener(1, _onMoreGames, new object[0]);
+        _oMoreGames.GetComponent<CGfxButton>().addEventListener(settings.ON_MOUSE_UP, _onMoreGames, new object[0]);
 
         // The black fade clears over 1 second; the soundtrack starts with it.
         _oFade = gameObject.transform.Find("fade").gameObject;
@@ -57,7 +57,7 @@ public class CMenu : MonoBehaviour {
        
 
         _oAudioToggle = gameObject.transform.Find("toggle_audio");
-        _oAudioToggle.GetComponent<CToggle>().addEventListener(1, _onAudioToggle, new object[0]);
+        _oAudioToggle.GetComponent<CToggle>().addEventListener(settings.ON_MOUSE_UP, _onAudioToggle, new object[0]);
         _oAudioToggle.GetComponent<CToggle>().changeState(CMain.s_bAudioActive);
         screen_manager.anchorElement(_oAudioToggle.transform, TextAnchor.UpperRight);
 

@@ -105,8 +105,8 @@ public class CTextButton : MonoBehaviour {
                 // scale set in the scene.
                 gameObject.transform.localScale = new Vector2(0.9f, 0.9f);
             }
-            if (_aCbCompleted[0] != null) {
-                _aCbCompleted[0](_aParam);
+            if (_aCbCompleted[settings.ON_MOUSE_DOWN] != null) {
+                _aCbCompleted[settings.ON_MOUSE_DOWN](_aParam);
             }
             CSoundManager.s_aSounds["press_button"].Play();
         }
@@ -115,8 +115,8 @@ public class CTextButton : MonoBehaviour {
             if (_bScale) {
                 gameObject.transform.localScale = new Vector2(1f, 1f);
             }
-            if (_aCbCompleted[1] != null) {
-                _aCbCompleted[1](_aParam);
+            if (_aCbCompleted[settings.ON_MOUSE_UP] != null) {
+                _aCbCompleted[settings.ON_MOUSE_UP](_aParam);
             }
         }
     }

@@ -32,8 +32,8 @@ public class CToggle : MonoBehaviour {
 
         if (Input.GetMouseButtonUp(0)) {
             changeState(!_bActive);
-            if (_aCbCompleted[1] != null) {
-                _aCbCompleted[1](_aParam);
+            if (_aCbCompleted[settings.ON_MOUSE_UP] != null) {
+                _aCbCompleted[settings.ON_MOUSE_UP](_aParam);
             }
         }
     }

@@ -11,8 +11,8 @@ public class ComponentTests
         Play.Menu();
         CGfxButton oButton = Play.Obj("Menu/but_credits").GetComponent<CGfxButton>();
         string szEvents = "";
-        oButton.addEventListener(0, a => szEvents += "down" + a[0]);
-        oButton.addEventListener(3, a => szEvents += ",exit", "p");
+        oButton.addEventListener(settings.ON_MOUSE_DOWN, a => szEvents += "down" + a[0]);
+        oButton.addEventListener(settings.ON_MOUSE_OUT, a => szEvents += ",exit", "p");
         Input.SetMouse(650, 150, true);
         EngineHost.Frame();
         Assert.Equal(0.9f, oButton.transform.localScale.x, 3);

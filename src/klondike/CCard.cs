@@ -296,9 +296,9 @@ namespace klondike {
     	
     	public void cardHidden()
     	{
-    		// Slot 1 holds the callback fired after hiding; nothing else here is notified.
-    		if(_aCbCompleted[1 ] != null) {
-    			_aCbCompleted[1].Invoke();
+    		// The ON_CARD_HIDE slot holds the callback fired after hiding; nothing else here is notified.
+    		if(_aCbCompleted[settings.ON_CARD_HIDE] != null) {
+    			_aCbCompleted[settings.ON_CARD_HIDE].Invoke();
     		}
     	}
     	

@@ -38,8 +38,8 @@ namespace klondike {
     	    ctl_utils.setTextProps(_oScore, "fonts/arialbd", "FFFFFFFF", "000000FF");
 
     	    Transform oButtons = transform.Find("Buttons");
-    	    oButtons.Find("but_restart").GetComponent<CGfxButton>().addEventListener(1, aParam => onRestart());
-    	    oButtons.Find("but_quit").GetComponent<CGfxButton>().addEventListener(1, aParam => onQuit());
+    	    oButtons.Find("but_restart").GetComponent<CGfxButton>().addEventListener(settings.ON_MOUSE_UP, aParam => onRestart());
+    	    oButtons.Find("but_quit").GetComponent<CGfxButton>().addEventListener(settings.ON_MOUSE_UP, aParam => onQuit());
     	}
     	
     	public void unload()

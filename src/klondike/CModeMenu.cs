@@ -9,8 +9,8 @@ namespace klondike
     {
         void Start()
         {
-            transform.Find("but_one_card").GetComponent<CTextButton>().addEventListener(1, _onOneCard);
-            transform.Find("but_three_cards").GetComponent<CTextButton>().addEventListener(1, _onThreeCards);
+            transform.Find("but_one_card").GetComponent<CTextButton>().addEventListener(settings.ON_MOUSE_UP, _onOneCard);
+            transform.Find("but_three_cards").GetComponent<CTextButton>().addEventListener(settings.ON_MOUSE_UP, _onThreeCards);
         }
 
         void _onOneCard(params object[] aParam)
