@@ -63,17 +63,17 @@ public class CAndroidGUIController : MonoBehaviour {
                 return;
             }
             disable();
-            // State 1 asks to confirm exit and state 2 returns to the menu. State 3 and other
-            // values leave the handler disabled until enable() is called.
+            // The menu asks to confirm exit and the mode choice returns to the menu. The game and
+            // other states leave the handler disabled until enable() is called.
             switch (CMain.s_oMain.getState()) {
-                case 1:
+                case settings.STATE_MENU:
                     _setPanel();
                     _setExit();
                     break;
-                case 2:
+                case settings.STATE_MODEKLONDIKE:
                     CMain.s_oMain.gotoMenu();
                     break;
-                case 3:
+                case settings.STATE_GAMEKLONDIKE:
                     break;
             }
         }

@@ -119,7 +119,7 @@ public class CMenu : MonoBehaviour {
             // On failure the buttons come back and the state switches even on the first launch.
             _oPreloaderAnim.SetActive(false);
             _enableButton(true);
-            CMain.s_oMain.setState(1);
+            CMain.s_oMain.setState(settings.STATE_MENU);
         }
 
         // The popup is shown whether or not access succeeded.
@@ -136,7 +136,7 @@ public class CMenu : MonoBehaviour {
     {
         _oPreloaderAnim.SetActive(false);
         _enableButton(true);
-        CMain.s_oMain.setState(1);
+        CMain.s_oMain.setState(settings.STATE_MENU);
 
         _getUserInfo();
     }
