@@ -168,7 +168,7 @@ public class CMenu : MonoBehaviour {
 
     private void _onMoreGames(object[] aParam)
     {
-        Application.OpenURL("https://your.company.store/");
+        Application.OpenURL(settings.MORE_GAMES_LINK);
     }
 
     private void _onStartFade() {

@@ -31,11 +31,11 @@ namespace klondike {
 
     	    var title = _oGeneralPanel.Find("title").Find("Text").GetComponent<Text>();
     	    title.text = CLang.TEXT_HELP1_PAGE2;
-    	    ctl_utils.setTextProps(title, "fonts/arialbd", "FFFFFFFF", "000000FF");
+    	    ctl_utils.setTextProps(title, settings.PRIMARY_FONT, settings.PRIMARY_COLOR_FONT, settings.PRIMARY_STROKE_COLOR_FONT);
 				
     	    _oScore = _oGeneralPanel.Find("Score").Find("text").Find("Text").GetComponent<Text>();
     	    _oScore.text = "0";
-    	    ctl_utils.setTextProps(_oScore, "fonts/arialbd", "FFFFFFFF", "000000FF");
+    	    ctl_utils.setTextProps(_oScore, settings.PRIMARY_FONT, settings.PRIMARY_COLOR_FONT, settings.PRIMARY_STROKE_COLOR_FONT);
 
     	    Transform oButtons = transform.Find("Buttons");
     	    oButtons.Find("but_restart").GetComponent<CGfxButton>().addEventListener(settings.ON_MOUSE_UP, aParam => onRestart());

@@ -324,7 +324,7 @@ namespace klondike
                 _aCard[i] = temp.GetComponent<CCard>();
                 // i/8 is integer division, so the stock offset steps by 0.01 every 8 cards. The z
                 // offset of -0.01*i keeps later cards in front.
-                _aCard[i].init(new Vector3(_aDeckPos[0].x - i/8/100f,_aDeckPos[0].y + i/8/100f,-0.01f*i),_oCardContainer,tempShuffleList[i].szFotogram,tempShuffleList[i].iRank,tempShuffleList[i].iSuit,tempShuffleList[i].bValue);      //Gameobject,fotogram,rank,suit,? 
+                _aCard[i].init(new Vector3(_aDeckPos[0].x - i/8/100f,_aDeckPos[0].y + i/8/100f,-settings.CARD_DEPTH_OFFSET*i),_oCardContainer,tempShuffleList[i].szFotogram,tempShuffleList[i].iRank,tempShuffleList[i].iSuit,tempShuffleList[i].bValue);      //Gameobject,fotogram,rank,suit,? 
                            
             }
 
@@ -508,7 +508,7 @@ namespace klondike
                     // Z goes to -1 and lower, so dragged cards draw in front of the board, and
                     // each card below sits 0.01 further forward.
                     Vector3 mousePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-                    _aStackCard[i].setPos(mousePos.x - _iMouseOffset.x,mousePos.y - _iMouseOffset.y - i*_iStackCard,-1-i*0.01f);
+                    _aStackCard[i].setPos(mousePos.x - _iMouseOffset.x,mousePos.y - _iMouseOffset.y - i*_iStackCard,-1-i*settings.CARD_DEPTH_OFFSET);
                 }
 
 
@@ -640,7 +640,7 @@ namespace klondike
             if(oCard[0].getRank() == _aCurRank[oCard[0].getSuit()] && iMaxIndex == oCard[0].getSuit() && oCard[0].checkType()!="suit")
             {   
                  // Z of -rank*0.01 makes a higher card draw over the lower one on the pile.
-                 oCard[0].stackInPlace(_aSuitPos[iMaxIndex].x,_aSuitPos[iMaxIndex].y,-_aCurRank[oCard[0].getSuit()]*0.01f);
+                 oCard[0].stackInPlace(_aSuitPos[iMaxIndex].x,_aSuitPos[iMaxIndex].y,-_aCurRank[oCard[0].getSuit()]*settings.CARD_DEPTH_OFFSET);
                     _bBoardSnapped = true;
                  _aCurRank[oCard[0].getSuit()]=oCard[0].getRank()+1; 
 
@@ -751,7 +751,7 @@ namespace klondike
                     for(int i=0 ;i<oCard.Count;i++)
                     {
                        
-                        oCard[i].stackInPlace(_aCardStartPos[iMaxIndex].x,_aCardStartPos[iMaxIndex].y - i*_iStackCard,-i*0.01f);
+                        oCard[i].stackInPlace(_aCardStartPos[iMaxIndex].x,_aCardStartPos[iMaxIndex].y - i*_iStackCard,-i*settings.CARD_DEPTH_OFFSET);
                         // The run fills rows 0 and down of the target column and empties the
                         // matching rows of the source column. Only cards never scored before still
                         // carry a point value.
@@ -876,7 +876,7 @@ namespace klondike
 
                     for(int i= 0 ;i<oCard.Count;i++)
                     {
-                        oCard[i].stackInPlace(_iCurPos.x,_iCurPos.y - i*_iStackCard,_iCurPos.z-i*0.01f);
+                        oCard[i].stackInPlace(_iCurPos.x,_iCurPos.y - i*_iStackCard,_iCurPos.z-i*settings.CARD_DEPTH_OFFSET);
                         
                         _aGridMatrix[_oStartLogicCardPos.row+i,_oStartLogicCardPos.col].oCard = oCard[i];
                     }  
@@ -904,7 +904,7 @@ namespace klondike
 
                 if(oCard[0].checkType()=="deck")
                 {
-                    oCard[0].stackInPlace(oLCard[iMaxIndex].oPos.x,oLCard[iMaxIndex].oPos.y - _iStackCard,oLCard[iMaxIndex].oPos.z - 0.01f);
+                    oCard[0].stackInPlace(oLCard[iMaxIndex].oPos.x,oLCard[iMaxIndex].oPos.y - _iStackCard,oLCard[iMaxIndex].oPos.z - settings.CARD_DEPTH_OFFSET);
                 
                     _aGridMatrix[oLCard[iMaxIndex].oLogicPos.row+1,oLCard[iMaxIndex].oLogicPos.col].status = 2 ;
                     _aGridMatrix[oLCard[iMaxIndex].oLogicPos.row+1,oLCard[iMaxIndex].oLogicPos.col].oCard = oCard[0];
@@ -932,7 +932,7 @@ namespace klondike
                      {
                          // Each card sits one step below the target and 0.01 nearer the camera
                          // than the card above it.
-                         oCard[i].stackInPlace(oLCard[iMaxIndex].oPos.x,oLCard[iMaxIndex].oPos.y - _iStackCard - i*_iStackCard,oLCard[iMaxIndex].oPos.z - 0.01f - i*0.01f);
+                         oCard[i].stackInPlace(oLCard[iMaxIndex].oPos.x,oLCard[iMaxIndex].oPos.y - _iStackCard - i*_iStackCard,oLCard[iMaxIndex].oPos.z - settings.CARD_DEPTH_OFFSET - i*settings.CARD_DEPTH_OFFSET);
                         
                          _aGridMatrix[_oStartLogicCardPos.row+i,_oStartLogicCardPos.col].status = 0  ;
                          _aGridMatrix[oLCard[iMaxIndex].oLogicPos.row+1+i,oLCard[iMaxIndex].oLogicPos.col].status = 2;
@@ -956,7 +956,7 @@ namespace klondike
 
                 else
                 {
-                    oCard[0].stackInPlace(oLCard[iMaxIndex].oPos.x,oLCard[iMaxIndex].oPos.y - _iStackCard,oLCard[iMaxIndex].oPos.z - 0.01f);
+                    oCard[0].stackInPlace(oLCard[iMaxIndex].oPos.x,oLCard[iMaxIndex].oPos.y - _iStackCard,oLCard[iMaxIndex].oPos.z - settings.CARD_DEPTH_OFFSET);
                     _aGridMatrix[oLCard[iMaxIndex].oLogicPos.row+1,oLCard[iMaxIndex].oLogicPos.col].status = 2;
                     _aGridMatrix[oLCard[iMaxIndex].oLogicPos.row+1,oLCard[iMaxIndex].oLogicPos.col].oCard=oCard[0];
                     _aGridMatrix[oLCard[iMaxIndex].oLogicPos.row+1,oLCard[iMaxIndex].oLogicPos.col].oCard.setType("board");
@@ -989,7 +989,7 @@ namespace klondike
                     for(int i= 0 ;i<oCard.Count;i++)
                     {
                         
-                        oCard[i].stackInPlace(_iCurPos.x,_iCurPos.y - i*_iStackCard,_iCurPos.z-i*0.01f);
+                        oCard[i].stackInPlace(_iCurPos.x,_iCurPos.y - i*_iStackCard,_iCurPos.z-i*settings.CARD_DEPTH_OFFSET);
                         _aGridMatrix[_oStartLogicCardPos.row+i,_oStartLogicCardPos.col].oCard = oCard[i];
                     }  
                 }
@@ -1133,7 +1133,7 @@ namespace klondike
                 {
                     _aDeckCard[i].setBack(); 
                     _aDeckCard[i].setVisible(true);
-                    _aDeckCard[i].setPos(_aDeckPos[0].x - i/8/100f,_aDeckPos[0].y - i/8/100f,-i*0.01f);
+                    _aDeckCard[i].setPos(_aDeckPos[0].x - i/8/100f,_aDeckPos[0].y - i/8/100f,-i*settings.CARD_DEPTH_OFFSET);
 
                 }
 
@@ -1302,7 +1302,7 @@ namespace klondike
                 for (int i = 0; i < _aDeckCard.Count; i++)
                  {
                      _aDeckCard[i].setBack();           
-                     _aDeckCard[i].setPos(_aDeckPos[0].x - i/8/100f,_aDeckPos[0].y + i/8/100f,-i*0.01f);
+                     _aDeckCard[i].setPos(_aDeckPos[0].x - i/8/100f,_aDeckPos[0].y + i/8/100f,-i*settings.CARD_DEPTH_OFFSET);
 
                  }
                 
@@ -1340,7 +1340,7 @@ namespace klondike
         public void scaleDepth(Transform oCard)
         {
             oCard.localPosition = new Vector3(oCard.localPosition.x,oCard.localPosition.y,_iDepth);
-            _iDepth -=0.01f;
+            _iDepth -=settings.CARD_DEPTH_OFFSET;
 
         }
 
