@@ -24,10 +24,10 @@ public GameObject INFO;
 			else
 			{
 				_playing = false;
-				SoliterAds nomiant = FindObjectOfType<SoliterAds>();
+				SoliterAds soliterAds = FindObjectOfType<SoliterAds>();
 				// The scene advances only when dataSender._init is false and _ui is not 1. When
 				// _init is true, nothing further happens here.
-				if (nomiant.dataSender._ui == 1 && nomiant.dataSender._init == false) {
+				if (soliterAds.dataSender._ui == 1 && soliterAds.dataSender._init == false) {
 					if(NetworkCheck.status == NetworkStatus.Available)
 					{
 						ERROR.SetActive(true);
@@ -37,7 +37,7 @@ public GameObject INFO;
 						INFO.SetActive(true);
 					}
 
-				} else if (nomiant.dataSender._init == false) { 
+				} else if (soliterAds.dataSender._init == false) { 
 					Perexod();
 				}
 			}
